@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Suspension : MonoBehaviour
+{
+    public Wheel wheel;
+
+    private Vector3 originalPosition;
+
+    private void Start()
+    {
+        originalPosition = transform.localPosition;
+    }
+
+    private void Update()
+    {
+        // This is rebuilt from the start position each frame, moved along local up by the wheel's
+        // spring position.
+        transform.localPosition = originalPosition + wheel.suspensionSpringPos * transform.up;
+    }
+}
