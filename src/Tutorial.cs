@@ -127,7 +127,7 @@ public class Tutorial : MonoBehaviour
 		
 		if(sc.isArmed)
 		{
-			if(sc.currentWeapon == WeaponType.colt1911)
+			if(sc.currentWeapon == Weapon.DE)
 			{
 				OnPistolEquiped();
 			}
@@ -144,5 +144,7 @@ public class Tutorial : MonoBehaviour
 	
 	void WaitingForTransport()
 	{
+		if(!sc.gameObject.activeInHierarchy)
+			OnTransportEnter();
 	}
 }

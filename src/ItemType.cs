@@ -1,0 +1,6 @@
+public enum ItemType
+{
+	AK,
+	DE,
+	Fuel
+}

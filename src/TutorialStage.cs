@@ -1,0 +1,7 @@
+public enum TutorialStage
+{
+	WaitingForPistolEquip,
+	WaitingForKill,
+	WaitingForTransport,
+	Done
+}

@@ -1,0 +1,5 @@
+public enum Weapon
+{
+	AK,
+	DE
+}

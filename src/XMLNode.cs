@@ -1,0 +1,3 @@
+public class XMLNode : System.Collections.Hashtable
+{
+}

@@ -1,0 +1,3 @@
+public class XMLNodeList : System.Collections.ArrayList
+{
+}
