@@ -19,9 +19,7 @@ namespace UnityEngine
 		public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
 		public void SetTrigger(string name) => parameters[name] = true;
 		public void SetInteger(string name, int value) => parameters[name] = value;
-		public int GetInteger(string name) => parameters.TryGetValue(name, out object v) ? (int)v : 0;
 		public void SetFloat(string name, float value) => parameters[name] = value;
-		public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0;
 		public void Play(string stateName) => state = stateName;
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 		public void SetLookAtWeight(float weight, float bodyWeight, float headWeight) => lookAtWeight = weight;
@@ -75,7 +73,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying => playing != null;
 		public bool IsPlaying(string name) => playing == name;
 
 		public void Play(string animation)
