@@ -81,7 +81,7 @@ public class EnemyFlyingAI : EnemyAI
 		
 		UpdateAnimation();
 		
-		if(target)
+		if(target && currentState != EnemyAI.EnemyAIState.Die)
 		{
 			Move();
 		}

@@ -99,16 +99,17 @@ public class EnemyTests : SceneTest
 	[Fact]
 	public void FlyingEnemyStopsNearThePlayerFliesOnAndDropsWhenDead()
 	{
-		EnemyFlyingAI d = Enemy<EnemyFlyingAI>(5), f = Enemy<EnemyFlyingAI>(5);
-		d.DealDamage(100);
+		EnemyFlyingAI f = Enemy<EnemyFlyingAI>(5);
 		f.DealDamage(0);
 		Engine.Run(2);
-		Assert.Equal(0, d.transform.position.y);
 		Assert.True(f.rigidbody.velocity == Vector3.zero);
 		Assert.InRange(Vector3.Distance(f.transform.position, player.position), 2.8f, 3);
 		player.position += -Vector3.forward * 10;
 		Engine.Run(0.04f);
 		Assert.Equal(-5, f.rigidbody.velocity.z, 3);
+		f.DealDamage(100);
+		Engine.Run(2);
+		Assert.Equal(0, f.transform.position.y);
 	}
 
 	[Fact]
