@@ -128,6 +128,8 @@ public class EnemyAI : MonoBehaviour
 	IEnumerator SpawnBullet(float delay)
 	{
 		yield return new WaitForSeconds(delay);
+		if(currentState == EnemyAI.EnemyAIState.Die)
+			yield break;
 		
 		GameObject bulletObj = (GameObject)Instantiate(bulletPrefab, bulletSpawnPosition.position, Quaternion.identity);
 		

@@ -127,7 +127,7 @@ public class EnemyAIGround : EnemyAI
 			if(currentState == EnemyAI.EnemyAIState.SeekForPlayer)
 			{
 				Quaternion rot = Quaternion.LookRotation(playerTransform.position - transform.position);
-				transform.rotation = Quaternion.Lerp(transform.rotation, rot, Time.time * agent.angularSpeed);
+				transform.rotation = Quaternion.Lerp(transform.rotation, rot, Time.deltaTime * agent.angularSpeed);
 			}
 		}
 	}

@@ -47,7 +47,7 @@ public class EnemyFlyingAI : EnemyAI
 		{
 			animator.SetInteger("Shoot", num);
 		}
-		else
+		else if(shoot.Length > 0)
 		{
 			anim.Play(shoot[num].name);
 		}
@@ -92,7 +92,7 @@ public class EnemyFlyingAI : EnemyAI
 		if(target)
 		{
 			Quaternion rot = Quaternion.LookRotation(target.position - transform.position);
-			transform.rotation = Quaternion.Lerp(transform.rotation, rot, Time.time * lookSpeed);
+			transform.rotation = Quaternion.Lerp(transform.rotation, rot, Time.deltaTime * lookSpeed);
 			
 			if(canMove)
 			{
@@ -126,8 +126,15 @@ public class EnemyFlyingAI : EnemyAI
 			currentState == EnemyAI.EnemyAIState.Patrol || 
 			currentState == EnemyAI.EnemyAIState.SeekForPlayer)
 		{
-			anim.Blend(idle.name, 0.5f);
-			anim.Blend(run.name, speed);
+			if(usingMechanim)
+			{
+				animator.SetFloat("Speed", speed);
+			}
+			else
+			{
+				anim.Blend(idle.name, 0.5f);
+				anim.Blend(run.name, speed);
+			}
 		}
 	}
 }

@@ -58,13 +58,19 @@ public class EnemyTests : SceneTest
 		TPBullet b = Object.FindObjectOfType<TPBullet>();
 		Assert.InRange((b.target - player.position - Vector3.up).magnitude, 0, 0.87f);
 		Assert.Equal(S.SeekForPlayer, e.currentState);
+		while (e.currentState != S.Shoot)
+		{
+			Engine.Frame();
+		}
 		e.health = 500;
 		Assert.Equal(100, e.health);
 		Assert.True(limb.isKinematic);
 		e.DealDamage(200);
 		Assert.Equal(0, e.health);
 		Assert.False(limb.isKinematic);
-		Engine.Run(5);
+		Engine.Run(0.4f);
+		Assert.Equal(S.Die, e.currentState);
+		Engine.Run(4.6f);
 		Assert.True(e == null);
 	}
 
