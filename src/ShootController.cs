@@ -104,7 +104,7 @@ public class ShootController : MonoBehaviour
 			}
 		}
         
-        if (useCheckShootDirection)
+        if (useCheckShootDirection && isArmed)
         {
             shootInput = tryVeaponDir(currentWeapon);
         }

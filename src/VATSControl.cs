@@ -18,18 +18,18 @@ public class VATSControl : MonoBehaviour
 		}
     }
 
-    float coef = 1024f / Mathf.Min(Screen.width, Screen.height);
+    float coef = Mathf.Min(Screen.width, Screen.height) / 1024f;
 
 
     void Start()
     {
-        coef = 1024f / Mathf.Min(Screen.width, Screen.height);
+        coef = Mathf.Min(Screen.width, Screen.height) / 1024f;
     }
 
 
-    void FixedUpdate()
+    void Update()
     {
-        if (sc.isArmed)
+        if (sc.isArmed && Time.timeScale > 0)
         {
             Vector3[] vs = GetTouchPosition();
             for (int i = 0; i < vs.Length; i++)

@@ -131,6 +131,9 @@ public class PlayerTests : SceneTest
 		sc.barrelEndAK.position = Vector3.zero;
 		Engine.Frame();
 		Assert.True(a.GetBool("Shoot"));
+		sc.isArmed = false;
+		Engine.Frame();
+		Assert.False(a.GetBool("Shoot"));
 	}
 
 	[Fact]
@@ -141,7 +144,7 @@ public class PlayerTests : SceneTest
 		sc.transform.position = new Vector3(5, 0, 0);
 		var v = Scene.Add<VATSControl>();
 		v.sc = sc;
-		v.mrect = new Rect(300, 200, 150, 150);
+		v.mrect = new Rect(600, 400, 150, 150);
 		v.distance = 100;
 		v.layerMask = ~0;
 		Input.Click(new Vector2(512, 600));
