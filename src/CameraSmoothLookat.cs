@@ -41,8 +41,8 @@ public class CameraSmoothLookat : MonoBehaviour
     {
         if (inCar)
         {
-            // Any rotation change since the last frame resets the clock and drops the speed to a
-            // tenth.
+            // A rotation change not made by LookAt, such as the player turning the camera, resets the
+            // clock and drops the speed to a tenth.
             if (lastRot != transform.rotation)
             {
                 lastRot = transform.rotation;
@@ -55,6 +55,7 @@ public class CameraSmoothLookat : MonoBehaviour
                 currentSpeed = Mathf.Lerp(currentSpeed, speed, (Time.time - lastTime)*0.025f);
             }
             LookAt();
+            lastRot = transform.rotation;
         }
     }
 

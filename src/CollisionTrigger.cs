@@ -10,13 +10,10 @@ public class CollisionTrigger : MonoBehaviour
 
     private void OnTriggerStay(Collider col)
     {
-        // A collider that is not listed clears the flag, so the last collider reported decides it.
         if (criteria.Contains(col.transform))
         {
             check = true;
         }
-        else
-            check = false;
     }
 
     private void OnTriggerEnter(Collider col)
@@ -25,8 +22,6 @@ public class CollisionTrigger : MonoBehaviour
         {
             check = true;
         }
-        else
-            check = false;
     }
 
     private void OnTriggerExit(Collider col)

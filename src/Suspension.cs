@@ -13,8 +13,8 @@ public class Suspension : MonoBehaviour
 
     private void Update()
     {
-        // This is rebuilt from the start position each frame, moved along local up by the wheel's
-        // spring position.
-        transform.localPosition = originalPosition + wheel.suspensionSpringPos * transform.up;
+        // This is rebuilt from the start position each frame, moved along the parent's up by the
+        // wheel's spring position.
+        transform.localPosition = originalPosition + wheel.suspensionSpringPos * Vector3.up;
     }
 }

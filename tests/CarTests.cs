@@ -47,6 +47,7 @@ public class CarTests : SceneTest
 	public void UseGetsInAndOutNextToTheCarOnly()
 	{
 		ControlSwitcher s = Car(false);
+		Scene.Make("prop", 0, 0, 3).Sphere();
 		CarUserControl d = s.GetComponent<CarUserControl>();
 		GameObject man = s.character.gameObject;
 		Use();
@@ -134,7 +135,7 @@ public class CarTests : SceneTest
 		l.delay = 1;
 		Engine.Run(0.04f);
 		Assert.InRange(cam.transform.rotation.eulerAngles.y, 1, 45);
-		Engine.Run(5);
+		Engine.Run(0.3f);
 		Assert.True(cam.transform.rotation == Quaternion.Euler(0, 90, 0));
 	}
 
