@@ -15,6 +15,7 @@ public class Wandering : MonoBehaviour
     public float stayDistance = 0.5f;
     public bool isAimed;
     public Transform target;
+    private bool chasing;
 
     void Awake()
     {
@@ -42,8 +43,10 @@ public class Wandering : MonoBehaviour
             if (target.gameObject.activeInHierarchy)
             {
                 destinationVector = target.position;
+                chasing = true;
             }
-            else{
+            else if (chasing || distance <= stayDistance){
+                chasing = false;
                 destinationVector = GetNewDestination();        
             }
         }
