@@ -80,8 +80,7 @@ public class AttackClause : MonoBehaviour
     /// </summary>
     public void DoAttackPlayer()
     {
-        var tr = target;
-        if (Vector3.Distance(transform.position, tr.position) < attackDistance)
+        if (Vector3.Distance(transform.position, target.position) < attackDistance)
         {
             hpbar.value -= 0.1f;
         }

@@ -64,7 +64,6 @@ public class CameraSmoothLookat : MonoBehaviour
         Quaternion rot = Quaternion.LookRotation(flc.Target.transform.forward*100);
         // Only the yaw of the target's facing is used, so the camera stays level.
         Quaternion targetRotationY = Quaternion.Euler(0, rot.eulerAngles.y, 0);
-        Quaternion targetRotationX = Quaternion.Euler(rot.eulerAngles.x, 0, 0);
         // The blend factor grows with the time since the last change.
         transform.rotation = Quaternion.Lerp(transform.rotation, targetRotationY, (Time.time - lastTime)*currentSpeed);
     }

@@ -40,14 +40,14 @@ public class EnemyAIGround : EnemyAI
 	{
 		base.Shoot();
 		
-		int num = Random.Range(0, 3);
+		int shootIndex = Random.Range(0, 3);
 		if(usingMechanim)
 		{
-			animator.SetInteger("Shoot", num);
+			animator.SetInteger("Shoot", shootIndex);
 		}
 		else
 		{
-			anim.Play(shoot[num].name);
+			anim.Play(shoot[shootIndex].name);
 		}
 	}
 	
@@ -72,10 +72,9 @@ public class EnemyAIGround : EnemyAI
 		Destroy(gameObject, 5.0f);
 	}
 	
-	private float GetShotTimeForHardCodedAnimations(int num)
+	private float GetShotTimeForHardCodedAnimations(int shootIndex)
 	{
-		int c = num;
-		switch(c)
+		switch(shootIndex)
 		{
 			case 0:
 				return 0.3f;

@@ -42,14 +42,14 @@ public class EnemyFlyingAI : EnemyAI
 	{
 		base.Shoot();
 		
-		int num = Random.Range(0, shoot.Length > 0 ? shoot.Length : 3);
+		int shootIndex = Random.Range(0, shoot.Length > 0 ? shoot.Length : 3);
 		if(usingMechanim)
 		{
-			animator.SetInteger("Shoot", num);
+			animator.SetInteger("Shoot", shootIndex);
 		}
 		else if(shoot.Length > 0)
 		{
-			anim.Play(shoot[num].name);
+			anim.Play(shoot[shootIndex].name);
 		}
 	}
 	

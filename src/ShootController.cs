@@ -40,19 +40,15 @@ public class ShootController : MonoBehaviour
 	{
 		if (cameraObject == null)
         {
-            if (cameraObject == null)
+            if (Camera.main != null)
             {
-                if (Camera.main != null)
-                {
-                    cameraObject = Camera.main;
-                }
+                cameraObject = Camera.main;
             }
         }
 	}
 	
 	void Start ()
 	{
-		float rectScale = (crosshairSize * 1024) / Mathf.Min(Screen.width,Screen.height);
 		screenCenter = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
 		crosshairRect = new Rect(screenCenter.x - crosshairSize*0.5f, screenCenter.y - crosshairSize*0.5f,
 		                         crosshairSize,crosshairSize);

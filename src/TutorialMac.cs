@@ -47,7 +47,7 @@ public class TutorialMac : MonoBehaviour
 		if(isAvailable)
 		{
 			string text 		= (string)obj[0];
-			adviseType type 	= ( adviseType) (int)obj[1];
+			adviseType type 	= (adviseType)obj[1];
 			
 			adviserText.enabled 	= true;
 			adviserTexture.enabled 	= true;

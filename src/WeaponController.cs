@@ -52,11 +52,10 @@ public class WeaponController : MonoBehaviour
 
 	void Update ()
 	{
-		bool t = true;
 		if (listenerAK && isAvailableAK) 
 		{
 			listenerAK =false;
-			equipAK.Activate ^= t;
+			equipAK.Activate ^= true;
 			equipDE.Activate =false;
 			shootController.isArmed = false;
 			SoundPlayer.PlaySound("weaponSwap");
@@ -65,7 +64,7 @@ public class WeaponController : MonoBehaviour
 		if(listenerDE && isAvailableDE)
 		{
 			listenerDE =false;
-			equipDE.Activate ^= t;
+			equipDE.Activate ^= true;
 			equipAK.Activate =false;
 			shootController.isArmed = false;
 			SoundPlayer.PlaySound("weaponSwap");
