@@ -13,7 +13,7 @@ public abstract class SceneTest
 }
 
 /// <summary>
-/// Builds the least scene a job needs, as the game's scenes join the scripts.
+/// Builds the least scene a test needs, as the game's scenes join the scripts.
 /// </summary>
 static class Scene
 {
